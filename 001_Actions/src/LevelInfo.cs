@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class LevelInfo : MonoBehaviour
+{		
+	/// <summary>
+	/// The level's display title.
+	/// </summary>
+	public string myTitle;
+	
+	private void Start()
+	{
+		
+	}
+}

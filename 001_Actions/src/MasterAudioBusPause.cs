@@ -1,0 +1,40 @@
+using DarkTonic.MasterAudio;
+using HutongGames.PlayMaker;
+
+/// <summary>
+/// Pauses one bus or every bus, then finishes immediately.
+/// </summary>
+[ActionCategory(ActionCategory.Audio)]
+[Tooltip("Pause all Audio in a Bus in Master Audio")]
+public class MasterAudioBusPause : FsmStateAction
+{
+    [Tooltip("Check this to perform action on all Buses")]
+    public FsmBool allBuses;
+
+    [Tooltip("Name of Master Audio Bus")]
+    public FsmString busName;
+
+    public override void OnEnter()
+    {
+        // The all-buses flag takes priority over the name.
+        if (allBuses.Value)
+        {
+            foreach (var bus in MasterAudio.GroupBuses)
+            {
+                MasterAudio.PauseBus(bus.busName);
+            }
+        }
+        else
+        {
+            MasterAudio.PauseBus(busName.Value);
+        }
+
+        Finish();
+    }
+
+    public override void Reset()
+    {
+        allBuses = false;
+        busName = string.Empty;
+    }
+}
