@@ -20,7 +20,7 @@ public class FacebookOrganizer : MonoBehaviour
 	public FacebookPictureManager myPictureManager;
 	public Dictionary<string, Dictionary<string, object>> myLoadedUserData;
 	private FB_Share_Data myPreShare = null;
-	private bool myShowShareAfterFBLogin = false;
+	public bool myShowShareAfterFBLogin = false;
 	
 	public void CancelShowShareAfterFBLogin()
 	{

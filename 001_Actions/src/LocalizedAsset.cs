@@ -19,7 +19,7 @@ public class LocalizedAsset : MonoBehaviour
 
     public void LocalizeAsset()
     {
-        this.LocalizeAsset(this.localizeTarget);
+        LocalizeAsset(this.localizeTarget);
     }
 
     public static void LocalizeAsset(UnityEngine.Object target)

@@ -109,7 +109,7 @@ public class PlayerOfTheWeekScreen : MonoBehaviour
             MenuToRoot lMenuRoot = GameObject.Find("VisualObjects").GetComponent<MenuToRoot>();
             lMenuRoot.GoToMenu("Player_of_the_Week");
 
-			myTimeLeft = ASyncPlayerOfTheWeek.ourNextResetSpan.TotalSeconds;
+			myTimeLeft = (ASyncPlayerOfTheWeek.ourNextResetSpan - DateTime.UtcNow).TotalSeconds;
 			myIsActive = true;
 		}
 	}

@@ -68,7 +68,7 @@ public class PlayerProfile : MonoBehaviour
 
         myTotalWinningsLabel.text = Localizer.GetTextFormat("PAI_TOTAL_WINNINGS", P31Util.AddThousandsSeparator((int)aUser.myTotalWinnings));
 
-        RankInfo lRankInfo = ASyncShopManager.ourProgression.getRankForIndex(aUser.myRank, true);
+        RankData lRankInfo = ASyncShopManager.ourProgression.getRankForIndex(aUser.myRank, true);
         if (lRankInfo == null)
             lRankInfo = ASyncShopManager.ourProgression.myRanks[0];
 

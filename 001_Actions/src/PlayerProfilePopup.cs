@@ -38,7 +38,7 @@ public class PlayerProfilePopup : MonoBehaviour
 		}
 		
 		myRankLabel.text = myPopup.myPlayer.myRank.ToString();
-		RankInfo lRankInfo = ASyncShopManager.ourProgression.getRankForIndex(myPopup.myPlayer.myRank,true);
+		RankData lRankInfo = ASyncShopManager.ourProgression.getRankForIndex(myPopup.myPlayer.myRank,true);
 		if(lRankInfo == null)
 			lRankInfo = ASyncShopManager.ourProgression.myRanks[0];
 		
@@ -50,7 +50,7 @@ public class PlayerProfilePopup : MonoBehaviour
 		myTotalWinningsLabel.text = myPopup.myPlayer.myTotalWinnings.ToString();
 		myNameLabel.text = myPopup.myPlayer.myNick;
 		myMatchesWonLabel.text = myPopup.myPlayer.myMatchesWon.ToString();
-		myWinPercentageLabel.text = Localizer.GetText("PAI_WIN_PERCENTAGE", myPopup.myPlayer.myWinStatPercent.ToString());
+		myWinPercentageLabel.text = Localizer.GetTextFormat("PAI_WIN_PERCENTAGE", myPopup.myPlayer.myWinStatPercent.ToString());
 		
 		myPicture.Init();
 		// Returning early leaves the ball material from the last time the popup was shown.

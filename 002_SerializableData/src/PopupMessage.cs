@@ -27,9 +27,9 @@ namespace SerializableData
         /// Field 2 of the generic subtype carries the message payload.
         /// </summary>
         [ProtoMember(2)]
-        public T Value { set { } }
+        public T Value { get { return myValue; } set { myValue = value; } }
         
-        public override Type ItemType { get; }
-        public override object ValueUntyped { get; }
+        public override Type ItemType { get { return typeof(T); } }
+        public override object ValueUntyped { get { return myValue; } }
     }
 }

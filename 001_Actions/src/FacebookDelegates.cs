@@ -1,0 +1,6 @@
+using System.Collections;
+using UnityEngine;
+
+public delegate void FacebookPictureCallback(Material aPicture);
+
+public delegate IEnumerator CoR();

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class IngamePicture : MonoBehaviour
+{
+	public string myFacebookId;
+
+	public void Init()
+	{
+		FacebookOrganizer lOrganizer = (FacebookOrganizer)FindObjectOfType(typeof(FacebookOrganizer));
+		lOrganizer.TryLoadPicture(myFacebookId, null);
+	}
+}

@@ -1,0 +1,8 @@
+namespace SerializableData
+{
+    public enum Balls
+    {
+        PYRO,
+        ATEK,
+    }
+}
