@@ -301,7 +301,7 @@ namespace UnityEngine
         {
             if (aTarget is Object lObject && lObject.myDestroyed)
                 return;
-            string lKey = aTarget.GetType().FullName + "." + aMethod;
+            string lKey = aTarget.GetType().FullName + "." + aMethod + "/" + someArguments.Length;
             if (!ourMethods.TryGetValue(lKey, out MethodInfo lMethod))
             {
                 for (Type lType = aTarget.GetType(); lType != null && lMethod == null; lType = lType.BaseType)

@@ -76,11 +76,12 @@ public class LanguageTests : Scene
     [Fact]
     public void BadSheetsAndKeylessEntriesAreSkipped()
     {
-        WriteSheet("Broken", HEAD + "<entry key=\"x\"><EN>x</DE></entry>" + TAIL);
+        WriteSheet("Broken", HEAD + "<entry key=\"x\"><EN>broken</DE></entry>" + TAIL);
         WriteSheet("Keyless", HEAD + "<entry><EN>lost</EN></entry><entry key=\"kept\"><EN>&lt;kept&gt;</EN></entry>" + TAIL);
         string lLog = Console(() => UseSettingsAndLoad(Settings("EN", "Missing", "Broken", "Keyless", "Main")));
         Assert.Contains(string.Format(LOCALIZATION.ERRORS.SHEET_NOT_FOUND, "Missing"), lLog);
         Assert.Contains(string.Format(LOCALIZATION.ERRORS.NO_KEY_ATTRIBUTE, "Keyless"), lLog);
+        Assert.Contains(string.Format(LOCALIZATION.ERRORS.PARSE_XML, ""), lLog);
         Assert.Equal("x", Language.Get("x"));
         Assert.Equal("<kept>", Language.Get("kept"));
         Assert.Equal("Hello", Language.Get("Demo_Text1"));
