@@ -30,17 +30,24 @@ public class LanguageTests : Scene
     [Fact]
     public void LocalizedAssetSwapsItsTargetAtOnceOrWhenTheLoadEnds()
     {
+        Language.SwitchLanguage(LanguageCode.DE, null);
         TextAsset lNow = new TextAsset { name = "Greeting", text = "-" };
         LocalizedAsset lAsset = Engine.Spawn<LocalizedAsset>("Now", a => a.localizeTarget = lNow);
-        Assert.Equal("Welcome to the court!", lNow.text);
+        Assert.Equal("Willkommen auf dem Platz!", lNow.text);
         Assert.True(lAsset == null);
 
+        Language.SwitchLanguage(LanguageCode.EN, null);
         ActiveTillLoad lLoad = Engine.Spawn<ActiveTillLoad>("Loading");
         TextAsset lLater = new TextAsset { name = "Greeting", text = "-" };
         Engine.Spawn<LocalizedAsset>("Later", a => a.localizeTarget = lLater);
         Assert.Equal("-", lLater.text);
         Object.Destroy(lLoad);
         Assert.Equal("Welcome to the court!", lLater.text);
+
+        Language.SwitchLanguage(LanguageCode.DE, null);
+        TextAsset lAgain = new TextAsset { name = "Greeting", text = "-" };
+        Engine.Spawn<LocalizedAsset>("Again", a => a.localizeTarget = lAgain);
+        Assert.Equal("Willkommen auf dem Platz!", lAgain.text);
 
         Assert.Contains("no target specified", Console(() => Engine.Spawn<LocalizedAsset>("NoTarget")));
     }
@@ -66,6 +73,10 @@ public class LanguageTests : Scene
         WriteSheet("English", HEAD + "<entry key=\"a\"><EN>a</EN></entry>" + TAIL);
         UseSettings(Settings("DE", "English"));
         Assert.Contains(string.Format(LOCALIZATION.ERRORS.DEFAULT_LANG_NOT_FOUND, "DE"), Console(() => Assert.Equal(LanguageCode.EN, Language.CurrentLanguage)));
+
+        UseSettings(new LocalizationSettings { sheetTitles = new[] { "Main" }, useSystemLanguagePerDefault = true });
+        Application.systemLanguage = SystemLanguage.German;
+        Assert.Equal(LanguageCode.DE, Language.CurrentLanguage);
 
         UseSettings(new LocalizationSettings { sheetTitles = new[] { "Main" }, useSystemLanguagePerDefault = true });
         Application.systemLanguage = SystemLanguage.French;

@@ -30,7 +30,8 @@ public class ActiveTillLoad : MonoBehaviour
 		ourActiveCount--;
 		foreach (Object lAsset in Resources.FindObjectsOfTypeAll(typeof(Object)))
 		{
-			if (myQueue.Contains(lAsset.name))
+			// The localized assets themselves keep their own language.
+			if (myQueue.Contains(lAsset.name) && !Language.AvailableLanguages.Exists(l => Resources.Load("static_data/localization/" + l + "/" + lAsset.name) == lAsset))
 			{
 				LocalizedAsset.LocalizeAsset(lAsset);
 			}

@@ -59,6 +59,10 @@ public static partial class Language
             // On a failed parse TryParse sets defaultLang to the enum default, not EN.
             Enum.TryParse(settings.defaultLangCode, out defaultLang);
         }
+        else
+        {
+            defaultLang = LanguageNameToCode(Application.systemLanguage);
+        }
 
         currentLanguage = defaultLang;
         availableLanguages = new List<string>();
