@@ -257,12 +257,17 @@ public static class Program
         });
         foreach (string lTarget in new[] { "Panel", "SubPanel" })
         {
-            VDGUI_iTweenMoveTo lMove = new VDGUI_iTweenMoveTo { myGameObjectVarible = lTarget, myFSMVarible = "PanelStart", disableIfSubScreen = true, usePreviousStateGameObject = true };
+            VDGUI_iTweenMoveTo lMove = new VDGUI_iTweenMoveTo { myGameObjectVarible = lTarget, myFSMVarible = "PanelStart", disableIfSubScreen = true, usePreviousStateGameObject = true, time = 1f, disableWhenFinished = true };
             lMove.OnEnter();
-            VDGUI_iTweenScaleTo lScale = new VDGUI_iTweenScaleTo { myGameObjectVarible = lTarget, disableIfSubScreen = true, usePreviousStateGameObject = true };
+            VDGUI_iTweenScaleTo lScale = new VDGUI_iTweenScaleTo { myGameObjectVarible = lTarget, disableIfSubScreen = true, usePreviousStateGameObject = true, vectorScale = new Vector3(1f, 1f, 1f), time = 0.5f };
             lScale.OnEnter();
             Show("tweens on " + lTarget, "move start " + lMove.startPosition.Value, "previous " + lMove.usePreviousStateGameObject.Value, "finished " + lMove.Finished,
                 "scale start " + lScale.StartScale.Value, "previous " + lScale.usePreviousStateGameObject.Value, "finished " + lScale.Finished);
+        }
+        for (int i = 0; i < 4; i++)
+        {
+            Engine.Step(0.25f);
+            Show("panel frame " + (i + 1), "position " + lPanel.transform.position, "scale " + lPanel.transform.localScale, "active " + lPanel.activeSelf);
         }
 
         ObjectAnimation lSpinner = Engine.Spawn<ObjectAnimation>("Spinner", a =>

@@ -102,18 +102,42 @@ public class AudioTests : Scene
             r.myVariables["Start"] = new Vector3(0f, -300f, 0f);
             r.SubScreenGameObjects.Add(lSub);
         });
-        VDGUI_iTweenMoveTo lMove = (VDGUI_iTweenMoveTo)Enter(new VDGUI_iTweenMoveTo { myGameObjectVarible = "Panel", myFSMVarible = "Start", usePreviousStateGameObject = true });
+        VDGUI_iTweenMoveTo lMove = (VDGUI_iTweenMoveTo)Enter(new VDGUI_iTweenMoveTo { myGameObjectVarible = "Panel", myFSMVarible = "Start", usePreviousStateGameObject = true, time = 1f, disableWhenFinished = true });
         Assert.Equal(-300f, lMove.startPosition.Value.y);
         Assert.False(lMove.usePreviousStateGameObject.Value);
-        VDGUI_iTweenScaleTo lScale = (VDGUI_iTweenScaleTo)Enter(new VDGUI_iTweenScaleTo { myGameObjectVarible = "Panel", usePreviousStateGameObject = true });
+        VDGUI_iTweenScaleTo lScale = (VDGUI_iTweenScaleTo)Enter(new VDGUI_iTweenScaleTo { myGameObjectVarible = "Panel", usePreviousStateGameObject = true, vectorScale = new Vector3(1f, 1f, 1f), time = 0.5f });
         Assert.Equal(3f, lScale.StartScale.Value.y);
         Assert.False(lScale.usePreviousStateGameObject.Value);
+        Engine.Step(0.5f);
+        Assert.Equal(new Vector3(0f, -150f, 0f), lPanel.transform.position);
+        Assert.Equal(new Vector3(1f, 1f, 1f), lPanel.transform.localScale);
+        Assert.True(lPanel.activeSelf);
+        Engine.Step(0.5f);
+        Assert.Equal(new Vector3(0f, 0f, 0f), lPanel.transform.position);
+        Assert.False(lPanel.activeSelf);
 
         lScale = (VDGUI_iTweenScaleTo)Enter(new VDGUI_iTweenScaleTo { myGameObjectVarible = "Sub", disableIfSubScreen = true, usePreviousStateGameObject = true });
         Assert.True(lScale.usePreviousStateGameObject.Value);
         lMove = new VDGUI_iTweenMoveTo { myGameObjectVarible = "Panel", myFSMVarible = "Start", everyFrame = true };
         lMove.OnEnter();
         Assert.False(lMove.Finished);
+    }
+
+    [Fact]
+    public void ATweenAtASpeedWaitsItsDelayAndPingPongsToItsTarget()
+    {
+        GameObject lPanel = new GameObject("Panel"), lTarget = new GameObject("Target");
+        lPanel.SetActive(false);
+        lTarget.transform.position = new Vector3(0f, 0f, 300f);
+        Engine.Spawn<VDGUIRoot>("GUIRoot", r => r.myVariables["Panel"] = lPanel);
+        Enter(new VDGUI_iTweenMoveTo { myGameObjectVarible = "Panel", myFSMVarible = "", transformPosition = lTarget, speed = 300f, time = 5f, delay = 0.5f, activateOnStart = true, loopType = iTween.LoopType.pingPong });
+        Assert.True(lPanel.activeSelf);
+        Engine.Step(0.5f);
+        Assert.Equal(new Vector3(0f, 0f, 0f), lPanel.transform.position);
+        Engine.Step(1f);
+        Assert.Equal(new Vector3(0f, 0f, 300f), lPanel.transform.position);
+        Engine.Step(0.5f);
+        Assert.Equal(new Vector3(0f, 0f, 150f), lPanel.transform.position);
     }
 
     [Fact]

@@ -71,6 +71,21 @@ namespace HutongGames.PlayMaker.Actions
 
         private void DoiTween()
         {
+            Vector3 lEnd = transformPosition.Value == null ? endPosition.Value : transformPosition.Value.transform.position;
+            if (activateOnStart.Value)
+            {
+                gameObject.SetActive(true);
+            }
+            gameObject.transform.position = startPosition.Value;
+            iTween.MoveTo(gameObject, iTween.Hash(
+                "name", id.Value,
+                "position", lEnd,
+                speed.Value > 0f ? "speed" : "time", speed.Value > 0f ? speed.Value : time.Value,
+                "delay", delay.Value,
+                "easetype", easeType,
+                "looptype", loopType,
+                "islocal", space == Space.Self,
+                "oncomplete", disableWhenFinished.Value ? () => gameObject.SetActive(false) : (System.Action)null));
         }
     }
 }

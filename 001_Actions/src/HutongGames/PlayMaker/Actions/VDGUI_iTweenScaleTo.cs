@@ -64,6 +64,18 @@ namespace HutongGames.PlayMaker.Actions
 
         private void DoiTween()
         {
+            if (activateOnStart.Value)
+            {
+                gameObject.SetActive(true);
+            }
+            iTween.ScaleTo(gameObject, iTween.Hash(
+                "name", id.Value,
+                "scale", vectorScale.Value,
+                speed.Value > 0f ? "speed" : "time", speed.Value > 0f ? speed.Value : time.Value,
+                "delay", delay.Value,
+                "easetype", easeType,
+                "looptype", loopType,
+                "oncomplete", disableWhenFinished.Value ? () => gameObject.SetActive(false) : (System.Action)null));
         }
     }
 }
