@@ -31,7 +31,7 @@ public class ActiveTillLoad : MonoBehaviour
 		foreach (Object lAsset in Resources.FindObjectsOfTypeAll(typeof(Object)))
 		{
 			// The localized assets themselves keep their own language.
-			if (myQueue.Contains(lAsset.name) && !Language.AvailableLanguages.Exists(l => Resources.Load("static_data/localization/" + l + "/" + lAsset.name) == lAsset))
+			if (myQueue.Contains(lAsset.name) && !Language.AvailableLanguages.Exists(l => Language.Lookup(lAsset.name, l) == lAsset))
 			{
 				LocalizedAsset.LocalizeAsset(lAsset);
 			}

@@ -70,8 +70,15 @@ public static partial class Language
 
     public static UnityEngine.Object Lookup(string name)
     {
-        LoadOnFirstUse();
-        return Resources.Load("static_data/localization/" + currentLanguage + "/" + name);
+        return Lookup(name, CurrentLanguage);
+    }
+
+    /// <summary>
+    /// The localized asset of that name in that language, or null.
+    /// </summary>
+    public static UnityEngine.Object Lookup(string name, LanguageCode language)
+    {
+        return Resources.Load("static_data/localization/" + language + "/" + name);
     }
 
     public static void CopyMembers(UnityEngine.Object target, UnityEngine.Object source, bool withNonPublic)
