@@ -21,6 +21,7 @@ public static class Program
     {
         ourServer = new GameServer();
         NetworkManager.OutGameServerURL = ourServer.myAddress;
+        FacebookPicture.ourPictureURL = "http://" + ourServer.myAddress + "/{0}/picture";
         Localization();
         Screens();
         Social();
@@ -32,6 +33,12 @@ public static class Program
     private static void Show(string aTitle, params object[] someValues)
     {
         Console.WriteLine("  " + aTitle + ": " + string.Join(" | ", someValues));
+    }
+
+    private static bool HasTexture(IngamePicture aPicture)
+    {
+        Material lMaterial = aPicture.GetComponent<Renderer>().material;
+        return lMaterial != null && lMaterial.mainTexture != null;
     }
 
     private static void Localization()
@@ -81,6 +88,7 @@ public static class Program
         ourServer.myRoutes["/user/profile"] = lProfile;
         ourServer.myRoutes["/potw/get"] = "{\"myPlayers\":[{\"myNick\":\"Topspin\",\"myFacebookId\":\"5002\",\"myRank\":3,\"myWeekWinnings\":98765,\"myWeekHighscore\":4321}],\"mySecondsToReset\":90061}";
         ourServer.myRoutes["/potw/set"] = ourServer.myRoutes["/potw/get"];
+        ourServer.myRoutes["/5002/picture"] = "Topspin's picture";
         Session lSession = Engine.Spawn<Session>("Session", s => s.myUser = new UserProfile { myStringId = "1001" });
         UserProfile.GetUserProfileFromWeb();
         Engine.Spawn<FacebookOrganizer>("FacebookOrganizer");
@@ -99,7 +107,7 @@ public static class Program
             s.myNameLabel = lLabel("Name");
             s.myRankLabel = lLabel("Rank");
             s.myTimeLeftLabel = lLabel("TimeLeft");
-            s.myPicture = Engine.Spawn<IngamePicture>("WeekPicture");
+            s.myPicture = Engine.Spawn<IngamePicture>("WeekPicture", i => i.gameObject.AddComponent<MeshRenderer>());
             s.myLoadingRoot = lWeekLoading;
             s.myPlayerOfTheWeekRoot = lWeekRoot;
             s.myFailedRoot = lWeekFailed;
@@ -107,7 +115,7 @@ public static class Program
         Show("menus", "Main " + lMainMenu.activeSelf, "Player_of_the_Week " + lWeekMenu.activeSelf);
         lWeek.StartCoroutine(ASyncPlayerOfTheWeek.GetPlayerOfTheWeek());
         Engine.Step();
-        Show("player of the week", lLabels["Winnings"].text, lLabels["Highscore"].text, lLabels["Name"].text, lLabels["Rank"].text, "panel " + lWeekRoot.activeSelf);
+        Show("player of the week", lLabels["Winnings"].text, lLabels["Highscore"].text, lLabels["Name"].text, lLabels["Rank"].text, "panel " + lWeekRoot.activeSelf, "picture textured " + HasTexture(lWeek.myPicture));
         Show("time left", lLabels["TimeLeft"].text, "server had: " + string.Join(", ", ourServer.myRequests));
         ourServer.myRoutes.TryRemove("/potw/get", out string lWeekAnswer);
         lWeek.StartCoroutine(ASyncPlayerOfTheWeek.GetPlayerOfTheWeek());
@@ -156,7 +164,7 @@ public static class Program
         PlayerProfilePopup lPopup = Engine.Spawn<PlayerProfilePopup>("PlayerProfilePopup", p =>
         {
             p.myPopup = lPopupData;
-            p.myPicture = Engine.Spawn<IngamePicture>("PopupPicture");
+            p.myPicture = Engine.Spawn<IngamePicture>("PopupPicture", i => i.gameObject.AddComponent<MeshRenderer>());
             p.myRankLabel = lLabel("PopupRank");
             p.myRankTitleLabel = lLabel("PopupRankTitle");
             p.myCoinBalanceLabel = lLabel("PopupCoins");
@@ -168,7 +176,7 @@ public static class Program
             p.myWinPercentageLabel = lLabel("PopupWinPercentage");
             p.myBall = Engine.Spawn<MeshRenderer>("PopupBall");
         });
-        Show("profile popup", lLabels["PopupName"].text, lLabels["PopupRank"].text, lLabels["PopupCoins"].text, lLabels["PopupWinPercentage"].text, "picture id " + lPopup.myPicture.myFacebookId);
+        Show("profile popup", lLabels["PopupName"].text, lLabels["PopupRank"].text, lLabels["PopupCoins"].text, lLabels["PopupWinPercentage"].text, "picture id " + lPopup.myPicture.myFacebookId, "picture textured " + HasTexture(lPopup.myPicture));
         Show("profile popup ball", lPopup.myBall.material.name, lPopup.myBall.material.mainTexture.name);
         ourServer.myRoutes["/potw/get"] = lWeekAnswer;
         Engine.Clear();

@@ -1,5 +1,7 @@
 // Stand-in for the game's server: a small HTTP server on 127.0.0.1, on a free port. It answers each
-// path with the body it was given (404 for any other path) and records the requests it had.
+// path with the body it was given (404 for any other path) and records the requests it had. It also
+// stands in for Facebook's picture server: the start and the tests point FacebookPicture.ourPictureURL
+// at it.
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Net;

@@ -178,6 +178,8 @@ namespace UnityEngine
         private static readonly HttpClient ourClient = new HttpClient(new HttpClientHandler { UseProxy = false });
         public string error;
         public string text = "";
+        /// <summary>A texture of the answer when the request succeeded; nothing is decoded.</summary>
+        public Texture2D texture;
 
         public WWW(string anUrl) : this(anUrl, null)
         {
@@ -191,6 +193,8 @@ namespace UnityEngine
                 text = lResponse.Content.ReadAsStringAsync().Result;
                 if (!lResponse.IsSuccessStatusCode)
                     error = (int)lResponse.StatusCode + " " + lResponse.ReasonPhrase;
+                else
+                    texture = new Texture2D();
             }
             catch (Exception e)
             {

@@ -21,6 +21,7 @@ public abstract class Scene
         ourServer.myRoutes.Clear();
         ourServer.myRequests.Clear();
         NetworkManager.OutGameServerURL = ourServer.myAddress;
+        FacebookPicture.ourPictureURL = "http://" + ourServer.myAddress + "/{0}/picture";
         UseSettings(Resources.Load<LocalizationSettings>("LocalizationSettings"));
     }
 

@@ -57,7 +57,7 @@ public class ScreenTests : Scene
             s.myNameLabel = Label("Name");
             s.myRankLabel = Label("Rank");
             s.myTimeLeftLabel = Label("TimeLeft");
-            s.myPicture = Engine.Spawn<IngamePicture>("Picture");
+            s.myPicture = Engine.Spawn<IngamePicture>("Picture", i => i.gameObject.AddComponent<MeshRenderer>());
             s.myLoadingRoot = new GameObject("Loading");
             s.myPlayerOfTheWeekRoot = new GameObject("Root");
             s.myFailedRoot = new GameObject("Failed");
@@ -153,7 +153,7 @@ public class ScreenTests : Scene
         PlayerProfilePopup lPopup = Engine.Spawn<PlayerProfilePopup>("Popup", p =>
         {
             p.myPopup = lData;
-            p.myPicture = Engine.Spawn<IngamePicture>("Picture");
+            p.myPicture = Engine.Spawn<IngamePicture>("Picture", i => i.gameObject.AddComponent<MeshRenderer>());
             p.myRankLabel = Label("Rank");
             p.myRankTitleLabel = Label("Title");
             p.myCoinBalanceLabel = Label("Coins");

@@ -58,6 +58,30 @@ public class SocialTests : Scene
     }
 
     [Fact]
+    public void AWeeksPlayerGetsThePictureOfItsId()
+    {
+        ourServer.myRoutes["/11/picture"] = "a picture";
+        ourServer.myRoutes["/potw/get"] = "{\"myPlayers\":[{\"myNick\":\"Alpha\",\"myFacebookId\":\"11\"}]}";
+        Engine.Spawn<MenuToRoot>("VisualObjects");
+        PlayerOfTheWeekScreen lWeek = Engine.Spawn<PlayerOfTheWeekScreen>("Week", s =>
+        {
+            s.myWeeklyWinningsLabel = s.myWeeklyHighscoreLabel = s.myNameLabel = s.myRankLabel = Engine.Spawn<UILabel>("Label");
+            s.myPicture = Engine.Spawn<IngamePicture>("Picture", p => p.gameObject.AddComponent<MeshRenderer>());
+            s.myLoadingRoot = s.myPlayerOfTheWeekRoot = new GameObject("Root");
+        });
+        lWeek.StartCoroutine(ASyncPlayerOfTheWeek.GetPlayerOfTheWeek());
+        Renderer lRenderer = lWeek.myPicture.GetComponent<Renderer>();
+        Assert.Contains("GET /11/picture", ourServer.myRequests);
+        Assert.Equal("BraleRio/Image Unlit", lRenderer.material.shader.name);
+        Assert.NotNull(lRenderer.material.mainTexture);
+
+        ourServer.myRoutes["/potw/get"] = "{\"myPlayers\":[{\"myNick\":\"Lee\",\"myFacebookId\":\"77\"}]}";
+        lWeek.StartCoroutine(ASyncPlayerOfTheWeek.GetPlayerOfTheWeek());
+        Assert.Contains("GET /77/picture", ourServer.myRequests);
+        Assert.True(lRenderer.material == null);
+    }
+
+    [Fact]
     public void AUserKeepsItsNameAndAServerCopy()
     {
         User lUser = new User { UserName = "Anna-Lena O'Brien 2" };

@@ -51,7 +51,7 @@ public class FacebookOrganizer : MonoBehaviour
 	
 	public void StartCoR(CoR aCoroutine)
 	{
-		
+		StartCoroutine(aCoroutine());
 	}
 	
 	// local functionality
@@ -97,7 +97,9 @@ public class FacebookOrganizer : MonoBehaviour
 	
 	public void TryLoadPicture(long anID, FacebookPictureCallback aCallback)
 	{
-		
+		FacebookPicture lPicture = new FacebookPicture();
+		lPicture.myCallback = aCallback;
+		lPicture.LoadPicture(anID);
 	}
 	
 	public void Logout(bool abool = false)

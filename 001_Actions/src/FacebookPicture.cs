@@ -1,11 +1,17 @@
+using System.Collections;
 using UnityEngine;
 
 public class FacebookPicture
 {
+	/// <summary>
+	/// A user's picture address; {0} is the user's id.
+	/// </summary>
+	public static string ourPictureURL = "https://graph.facebook.com/{0}/picture";
+	
 	public Material myPicture;
 	private bool myPictureIsReady = false;
 	private bool myPictureIsLoading = false;
-	private FacebookPictureCallback myCallback; 
+	public FacebookPictureCallback myCallback; 
 	
 	public string myURL = "";
 	
@@ -68,11 +74,31 @@ public class FacebookPicture
 	
 	public void LoadPicture(string anURL)
 	{
+		myURL = anURL;
+		myPictureIsLoading = true;
+		
+		FacebookOrganizer lOrganizer = (FacebookOrganizer)GameObject.FindObjectOfType(typeof(FacebookOrganizer));
+		lOrganizer.StartCoR(DownloadPicture);
 	}
 	
 	public void LoadPicture(long aUserID)
 	{
+		LoadPicture(string.Format(ourPictureURL, aUserID));
+	}
+	
+	private IEnumerator DownloadPicture()
+	{
+		WWW lRequest = new WWW(myURL);
+		yield return lRequest;
 		
+		if(lRequest.error != null)
+		{
+			SetPicture(null, false);
+			yield break;
+		}
+		myPicture = new Material(Shader.Find("BraleRio/Image Unlit"));
+		myPicture.mainTexture = lRequest.texture;
+		SetPicture(myPicture, true);
 	}
 	
 	private void SetPicture(Material aMaterial, bool aSuccessFlag)

@@ -7,6 +7,11 @@ public class IngamePicture : MonoBehaviour
 	public void Init()
 	{
 		FacebookOrganizer lOrganizer = (FacebookOrganizer)FindObjectOfType(typeof(FacebookOrganizer));
-		lOrganizer.TryLoadPicture(myFacebookId, null);
+		lOrganizer.TryLoadPicture(long.Parse(myFacebookId), SetPicture);
+	}
+
+	private void SetPicture(Material aPicture)
+	{
+		GetComponent<Renderer>().material = aPicture;
 	}
 }
