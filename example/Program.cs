@@ -126,20 +126,18 @@ public static class Program
 
         PlayerProfile lProfileScreen = Engine.Spawn<PlayerProfile>("PlayerProfile", p =>
         {
-            foreach (string lName in new[] { "Level", "ProfileName", "MatchesWon", "WinPercentage", "TournamentsWon", "WinStreak", "BallsScored", "TotalWinnings", "RankTitle", "ID", "AchievementsUnlocked", "Experience" })
-                lLabel(lName);
-            p.myLevelLabel = lLabels["Level"];
-            p.myNameLabel = lLabels["ProfileName"];
-            p.myMatchesWonLabel = lLabels["MatchesWon"];
-            p.myWinPercentageLabel = lLabels["WinPercentage"];
-            p.myTournamentsWonLabel = lLabels["TournamentsWon"];
-            p.myWinStreakLabel = lLabels["WinStreak"];
-            p.myBallsScoredLabel = lLabels["BallsScored"];
-            p.myTotalWinningsLabel = lLabels["TotalWinnings"];
-            p.myRankTitleLabel = lLabels["RankTitle"];
-            p.myIDLabel = lLabels["ID"];
-            p.myAchievementsUnlockedLabel = lLabels["AchievementsUnlocked"];
-            p.myExperienceLabel = lLabels["Experience"];
+            p.myLevelLabel = lLabel("Level");
+            p.myNameLabel = lLabel("ProfileName");
+            p.myMatchesWonLabel = lLabel("MatchesWon");
+            p.myWinPercentageLabel = lLabel("WinPercentage");
+            p.myTournamentsWonLabel = lLabel("TournamentsWon");
+            p.myWinStreakLabel = lLabel("WinStreak");
+            p.myBallsScoredLabel = lLabel("BallsScored");
+            p.myTotalWinningsLabel = lLabel("TotalWinnings");
+            p.myRankTitleLabel = lLabel("RankTitle");
+            p.myIDLabel = lLabel("ID");
+            p.myAchievementsUnlockedLabel = lLabel("AchievementsUnlocked");
+            p.myExperienceLabel = lLabel("Experience");
             p.myExperienceBar = Engine.Spawn<UISprite>("ExperienceBar");
             p.myPicture = Engine.Spawn<IngamePicture>("ProfilePicture");
             p.myBall = Engine.Spawn<MeshRenderer>("Ball");
