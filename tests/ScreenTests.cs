@@ -145,14 +145,11 @@ public class ScreenTests : Scene
         Assert.Equal(0.25f, lProfile.myExperienceBar.fillAmount);
     }
 
-    [Fact]
-    public void ProfilePopupShowsThePlayerAndItsBall()
+    private PlayerProfilePopup Popup(AD_ProfilePopup aData)
     {
-        Player lPlayer = new Player { myNick = "Lobber", myFacebookId = "5003", myRank = 2, myCoins = 300, myWinStatPercent = 45.5f, myTotalBallsScored = 12, myCurrentBall = "1", mySkinNr = 1 };
-        AD_ProfilePopup lData = Engine.Spawn<AD_ProfilePopup>("Data", a => a.myPlayer = lPlayer);
-        PlayerProfilePopup lPopup = Engine.Spawn<PlayerProfilePopup>("Popup", p =>
+        return Engine.Spawn<PlayerProfilePopup>("Popup", p =>
         {
-            p.myPopup = lData;
+            p.myPopup = aData;
             p.myPicture = Engine.Spawn<IngamePicture>("Picture", i => i.gameObject.AddComponent<MeshRenderer>());
             p.myRankLabel = Label("Rank");
             p.myRankTitleLabel = Label("Title");
@@ -165,6 +162,14 @@ public class ScreenTests : Scene
             p.myWinPercentageLabel = Label("Win");
             p.myBall = Engine.Spawn<MeshRenderer>("Ball");
         });
+    }
+
+    [Fact]
+    public void ProfilePopupShowsThePlayerAndItsBall()
+    {
+        Player lPlayer = new Player { myNick = "Lobber", myFacebookId = "5003", myRank = 2, myCoins = 300, myWinStatPercent = 45.5f, myTotalBallsScored = 12, myCurrentBall = "1", mySkinNr = 1 };
+        AD_ProfilePopup lData = Engine.Spawn<AD_ProfilePopup>("Data", a => a.myPlayer = lPlayer);
+        PlayerProfilePopup lPopup = Popup(lData);
         Assert.Equal(new[] { "Lobber", "2", "300", "45.5% won" }, new[] { myLabels["Name"].text, myLabels["Rank"].text, myLabels["Coins"].text, myLabels["Win"].text });
         Assert.Equal("5003", lPopup.myPicture.myFacebookId);
         Assert.Equal("Framtid_3.0", lPopup.myBall.material.name);
@@ -175,6 +180,13 @@ public class ScreenTests : Scene
         lPopup.gameObject.SetActive(true);
         Assert.Equal("5003", lPopup.myPicture.myFacebookId);
         Assert.Equal("Framtid_3.0", lPopup.myBall.material.name);
+    }
+
+    [Fact]
+    public void ProfilePopupFirstShownForAPlayerWithoutFacebookShowsItsBall()
+    {
+        PlayerProfilePopup lPopup = Popup(Engine.Spawn<AD_ProfilePopup>("Data", a => a.myPlayer = new Player { myFacebookId = "0", myTotalBallsScored = 5, myCurrentBall = "1", mySkinNr = 2 }));
+        Assert.Equal("ATEK_2", lPopup.myBall.material.mainTexture.name);
     }
 
     [Fact]

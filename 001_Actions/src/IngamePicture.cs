@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class IngamePicture : MonoBehaviour
 {
-	public string myFacebookId;
+	public string myFacebookId = "0";
 
 	public void Init()
 	{
