@@ -5,7 +5,7 @@ using Xunit;
 
 public class ScreenTests : Scene
 {
-    private const string PROFILE = "{\"myStringId\":\"1001\",\"myNickname\":\"Ballkid\",\"myFacebookId\":\"5001\",\"myLevel\":7,\"myXP\":250,\"myRequiredXP\":1000,\"myMatchesPlayed\":20,\"myMatchesWon\":7,"
+    private const string PROFILE = "{\"myStringId\":\"1001\",\"myNickname\":\"Ballkid\",\"myFacebookId\":\"5001\",\"myLevel\":7,\"myRank\":1,\"myXP\":250,\"myRequiredXP\":1000,\"myMatchesPlayed\":20,\"myMatchesWon\":7,"
         + "\"myTournamentsWon\":2,\"myCurrentWinningStreak\":3,\"myBiggestWinningStreak\":5,\"myTotalBallsScored\":1234,\"myTotalWinnings\":1234567,\"myCurrentBall\":\"ATEK\",\"mySkinNr\":2}";
     private const string WEEK = "{\"myPlayers\":[{\"myNick\":\"Topspin\",\"myFacebookId\":\"5002\",\"myRank\":3,\"myWeekWinnings\":98765,\"myWeekHighscore\":4321}],\"mySecondsToReset\":90061}";
     private readonly Dictionary<string, UILabel> myLabels = new Dictionary<string, UILabel>();
@@ -106,6 +106,11 @@ public class ScreenTests : Scene
         lRetry.gameObject.SendMessage("OnClick");
         Assert.False(lWeek.myFailedRoot.activeSelf);
         Assert.True(lWeek.myPlayerOfTheWeekRoot.activeSelf);
+
+        lWeek.gameObject.SetActive(false);
+        lWeek.gameObject.SetActive(true);
+        lWeek.StartCoroutine(ASyncPlayerOfTheWeek.GetPlayerOfTheWeek());
+        Assert.True(lWeek.myFailedRoot.activeSelf);
     }
 
     [Fact]
@@ -125,7 +130,7 @@ public class ScreenTests : Scene
     {
         Session lSession = Session(JsonUtility.FromJson<UserProfile>(PROFILE));
         PlayerProfile lProfile = Profile();
-        Assert.Equal(new[] { "Player ID: 1001", "35% won", "7", "250 / 1,000 XP", "Matches won: 7", "Tournaments won: 2", "Win streak: 3 (best 5)", "Balls scored: 1,234", "Ballkid", "Total winnings: 1,234,567", "Title", "Achievements unlocked: 15" },
+        Assert.Equal(new[] { "Player ID: 1001", "35% won", "7", "250 / 1,000 XP", "Matches won: 7", "Tournaments won: 2", "Win streak: 3 (best 5)", "Balls scored: 1,234", "Ballkid", "Total winnings: 1,234,567", "Pro", "Achievements unlocked: 15" },
             new[] { "ID", "Win", "Level", "XP", "Matches", "Tournaments", "Streak", "Balls", "Name", "Winnings", "Title", "Achievements" }.Select(n => myLabels[n].text));
         Assert.Equal(0.25f, lProfile.myExperienceBar.fillAmount);
         Assert.Equal("Optikfiber_3.0", lProfile.myBall.material.name);
@@ -170,7 +175,7 @@ public class ScreenTests : Scene
         Player lPlayer = new Player { myNick = "Lobber", myFacebookId = "5003", myRank = 2, myCoins = 300, myWinStatPercent = 45.5f, myTotalBallsScored = 12, myCurrentBall = "1", mySkinNr = 1 };
         AD_ProfilePopup lData = Engine.Spawn<AD_ProfilePopup>("Data", a => a.myPlayer = lPlayer);
         PlayerProfilePopup lPopup = Popup(lData);
-        Assert.Equal(new[] { "Lobber", "2", "300", "45.5% won" }, new[] { myLabels["Name"].text, myLabels["Rank"].text, myLabels["Coins"].text, myLabels["Win"].text });
+        Assert.Equal(new[] { "Lobber", "2", "Legend", "300", "45.5% won" }, new[] { myLabels["Name"].text, myLabels["Rank"].text, myLabels["Title"].text, myLabels["Coins"].text, myLabels["Win"].text });
         Assert.Equal("5003", lPopup.myPicture.myFacebookId);
         Assert.Equal("Framtid_3.0", lPopup.myBall.material.name);
         Assert.Equal("ATEK_1", lPopup.myBall.material.mainTexture.name);
@@ -185,8 +190,8 @@ public class ScreenTests : Scene
     [Fact]
     public void ProfilePopupFirstShownForAPlayerWithoutFacebookShowsItsBall()
     {
-        PlayerProfilePopup lPopup = Popup(Engine.Spawn<AD_ProfilePopup>("Data", a => a.myPlayer = new Player { myFacebookId = "0", myTotalBallsScored = 5, myCurrentBall = "1", mySkinNr = 2 }));
-        Assert.Equal("ATEK_2", lPopup.myBall.material.mainTexture.name);
+        PlayerProfilePopup lPopup = Popup(Engine.Spawn<AD_ProfilePopup>("Data", a => a.myPlayer = new Player { myFacebookId = "0", myTotalBallsScored = 5, myCurrentBall = "1", mySkinNr = 0 }));
+        Assert.Equal("ATEK_0", lPopup.myBall.material.mainTexture.name);
     }
 
     [Fact]

@@ -15,10 +15,12 @@ public class ObjectAnimation : MonoBehaviour
 
     private Transform myTransform;
     private Material myMaterial;
+    private Vector3 myAngles;
 
     void Start()
     {
         myTransform = transform;
+        myAngles = myTransform.rotation.eulerAngles;
         // The shared material is edited, so every renderer using it scrolls together and the
         // offset persists on the asset.
         myMaterial = GetComponent<Renderer>().sharedMaterial;
@@ -44,10 +46,11 @@ public class ObjectAnimation : MonoBehaviour
         }
 
         // Rebuilding from Euler angles each frame keeps the three axes independent of the order of
-        // increments.
-        myTransform.rotation = Quaternion.Euler(myTransform.rotation.eulerAngles.x + speedX,
-                                                myTransform.rotation.eulerAngles.y + speedY,
-                                                myTransform.rotation.eulerAngles.z + speedZ);
+        // increments. The angles are kept here, as reading them back from the rotation folds X
+        // back below ninety degrees.
+        myTransform.rotation = Quaternion.Euler(myAngles.x += speedX,
+                                                myAngles.y += speedY,
+                                                myAngles.z += speedZ);
 
 
         uvOffsetU += uvSpeedU * Time.deltaTime;

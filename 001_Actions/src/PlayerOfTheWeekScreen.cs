@@ -100,12 +100,12 @@ public class PlayerOfTheWeekScreen : MonoBehaviour
 
 	private void OnEnable()
 	{
-		// Listener registration and menu navigation run only on the first enable. OnDisable
-		// removes the listeners every time.
+		// The listeners are added on every enable, as OnDisable removes them every time. Menu
+		// navigation runs only on the first enable.
+		MessageCenter.ourInstance.AddListener(EMessageType.PlayerOfTheWeekRequestSuccess, ReceiveMessage);
+		MessageCenter.ourInstance.AddListener(EMessageType.PlayerOfTheWeekRequestFailed, ReceiveMessage);
 		if(myIsActive == false)
 		{
-			MessageCenter.ourInstance.AddListener(EMessageType.PlayerOfTheWeekRequestSuccess, ReceiveMessage);
-			MessageCenter.ourInstance.AddListener(EMessageType.PlayerOfTheWeekRequestFailed, ReceiveMessage);
             MenuToRoot lMenuRoot = GameObject.Find("VisualObjects").GetComponent<MenuToRoot>();
             lMenuRoot.GoToMenu("Player_of_the_Week");
 

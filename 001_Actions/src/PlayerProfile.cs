@@ -72,7 +72,7 @@ public class PlayerProfile : MonoBehaviour
         if (lRankInfo == null)
             lRankInfo = ASyncShopManager.ourProgression.myRanks[0];
 
-        myRankTitleLabel.text = Localizer.GetText("Title");
+        myRankTitleLabel.text = Localizer.GetText(lRankInfo.myRankID);
 
         // Only PYRO and ATEK with skin numbers 0 to 2 change the material. Any other value keeps
         // the prefab's material.

@@ -42,7 +42,7 @@ public class PlayerProfilePopup : MonoBehaviour
 		if(lRankInfo == null)
 			lRankInfo = ASyncShopManager.ourProgression.myRanks[0];
 		
-		myRankTitleLabel.text = Localizer.GetText("Title");
+		myRankTitleLabel.text = Localizer.GetText(lRankInfo.myRankID);
 		myCoinBalanceLabel.text = myPopup.myPlayer.myCoins.ToString();
 		
 		myWinStreakLabel.text = myPopup.myPlayer.myCurrentWinningStreak.ToString();
@@ -54,7 +54,7 @@ public class PlayerProfilePopup : MonoBehaviour
 		
 		myPicture.Init();
 		// Returning early leaves the ball material from the last time the popup was shown.
-		if(myPopup.myPlayer.myTotalBallsScored == 0 || myPopup.myPlayer.mySkinNr == 0) 
+		if(myPopup.myPlayer.myTotalBallsScored == 0) 
 			return;
 
 		// myCurrentBall is parsed as an index into ourItems, so non-numeric text throws
