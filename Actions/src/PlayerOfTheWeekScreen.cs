@@ -121,7 +121,7 @@ public class PlayerOfTheWeekScreen : MonoBehaviour
 		// Only the first entry is shown. An empty list shows dashes and picture id "0".
 		if(ASyncPlayerOfTheWeek.ourPlayers.Count > 0)
 		{
-			lPlayer = (Player)ASyncPlayerOfTheWeek.ourPlayers[0];
+			lPlayer = ASyncPlayerOfTheWeek.ourPlayers[0];
 
 			myWeeklyWinningsLabel.text =  P31Util.AddThousandsSeparator(lPlayer.myWeekWinnings);
 			myWeeklyHighscoreLabel.text = P31Util.AddThousandsSeparator(lPlayer.myWeekHighscore);
